@@ -1,0 +1,76 @@
+using UnityEngine;
+
+public class Projectile_Manager : MonoBehaviour
+{
+    public GameObject projectile;
+    public Main_Manager mm;
+    bool projectile_flag = false;
+    bool projectile_fired;
+    float[] lines;
+
+    int lastdoornum;
+    float startypos = 10;
+
+
+    public float projectile_timer_max = 10;
+    public float projectile_timer_to_decreace = 1;
+    public float projectile_timer_min = 8;
+    public float projectile_timer_delta = 5;
+    float projectile_timer = 0;
+    // Start is called before the first frame update
+    void Start()
+    {
+        lines = mm.get_lines();
+        startypos =  -Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height)).y - Screen.height/8;
+        
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        if (projectile_flag)
+        {
+            if (projectile_fired)
+            {
+                GameObject projectile_shell = GameObject.Instantiate(projectile);
+                projectile_shell.SetActive(true);
+                projectile_fired = false;
+                projectile_timer = 0;
+                int lineSSSS = Random.Range(0, 2);
+                if(lineSSSS == mm.get_last_door_num())
+                {
+                    if (mm.get_last_door_num() == 2)
+                    {
+                        lineSSSS = 1;
+                    }
+                    else if(mm.get_last_door_num() == 0)
+                    {
+                        lineSSSS = 1;
+                    }
+                    else
+                    {
+                        lineSSSS = 0;
+                    }
+                }
+                Debug.Log("last_door = " + mm.get_last_door_num() + "   current door = " + lineSSSS);
+                projectile_shell.GetComponent<projectile_script>().spawnme(mm.get_lines()[lineSSSS], startypos);
+                if(projectile_timer_max > projectile_timer_min)
+                {
+                    
+                    
+                    projectile_timer_max -= projectile_timer_to_decreace;
+                }
+            }
+            else
+            {
+                projectile_timer += Time.deltaTime;
+                if(projectile_timer >= projectile_timer_max)
+                {
+                    projectile_fired = true;
+                }
+            }
+        }
+    }
+}
