@@ -110,15 +110,10 @@ public static class Scenes
         // 0 lines, 1 swap, 2 boss 1, 3 lasers, 4 up/down, 6 boss 2, 7 boss 3, 9 end of the round.
         sc.stage_Struct = new[] { stage(3, 0, 1), stage(8, 1, 1), stage(6, 2, 1), stage(1, 3, 2), stage(6, 4, 2), stage(6, 6, 2), stage(1, 7, 2), stage(1, 9, 2), stage(1, 0, 2) };
 
-        sc.boss1 = make("boss1", null, false);
-        boss_prefab_script boss1 = sc.boss1.AddComponent<boss_prefab_script>();
+        boss_prefab_script boss1 = boss<boss_prefab_script>("boss1", mm);
+        sc.boss1 = boss1.self;
         boss1.bfm = sc.boss1.AddComponent<boss_fire_Manager>();
-        boss1.mm = boss1.bfm.mm = mm;
-        boss1.self = sc.boss1;
-        boss1.die_anim = boss_die("boss1_die");
-        boss1.boss_left = part("boss_left", sc.boss1);
-        boss1.boss_mid = part("boss_mid", sc.boss1);
-        boss1.boss_right = part("boss_right", sc.boss1);
+        boss1.bfm.mm = mm;
         boss1.bfm.bad_platform = thing("bad_platform", 11, 0.8f, 0.3f);
         boss_platform_bad_script bad_platform = boss1.bfm.bad_platform.AddComponent<boss_platform_bad_script>();
         bad_platform.mm = mm;
@@ -129,27 +124,17 @@ public static class Scenes
         good_platform.bps = boss1;
         good_platform.self = boss1.bfm.good_platform;
 
-        sc.boss2 = make("boss2", null, false);
-        boss_2_prefab_script boss2 = sc.boss2.AddComponent<boss_2_prefab_script>();
+        boss_2_prefab_script boss2 = boss<boss_2_prefab_script>("boss2", mm);
+        sc.boss2 = boss2.self;
         boss2.bfm = sc.boss2.AddComponent<Boss_2_fire_manager>();
-        boss2.mm = boss2.bfm.mm = mm;
-        boss2.self = sc.boss2;
-        boss2.die_anim = boss_die("boss2_die");
-        boss2.boss_left = part("boss_left", sc.boss2);
-        boss2.boss_mid = part("boss_mid", sc.boss2);
-        boss2.boss_right = part("boss_right", sc.boss2);
+        boss2.bfm.mm = mm;
         boss2.bfm.bad_platform = ball("bad_ball", mm, null);
         boss2.bfm.good_platform = ball("good_ball", mm, boss2);
 
-        sc.boss3 = make("boss3", null, false);
-        boss_3_prefab_script boss3 = sc.boss3.AddComponent<boss_3_prefab_script>();
+        boss_3_prefab_script boss3 = boss<boss_3_prefab_script>("boss3", mm);
+        sc.boss3 = boss3.self;
         boss3.bfm = sc.boss3.AddComponent<Boss_3_fire_script>();
-        boss3.mm = boss3.bfm.mm = mm;
-        boss3.self = sc.boss3;
-        boss3.die_anim = boss_die("boss3_die");
-        boss3.boss_left = part("boss_left", sc.boss3);
-        boss3.boss_mid = part("boss_mid", sc.boss3);
-        boss3.boss_right = part("boss_right", sc.boss3);
+        boss3.bfm.mm = mm;
         boss3.bfm.mallet_chain = make("chain", null, false);
         sprite(boss3.bfm.mallet_chain, 0.2f, 0.5f);
         boss3.bfm.left_mallet = mallet(sc.boss3, boss3.bfm.mallet_chain, mm);
@@ -253,11 +238,24 @@ public static class Scenes
         return o;
     }
 
-    static GameObject part(string name, GameObject boss)
+    /// <summary>
+    /// An inactive boss with three parts on layer 12 and a die animation. The three boss scripts
+    /// share these field names, so they are set by name.
+    /// </summary>
+    static T boss<T>(string name, Main_Manager mm) where T : MonoBehaviour, new()
     {
-        GameObject o = thing(name, 12, 1, 0.6f, boss, true);
-        o.AddComponent<boss_part_script>();
-        return o;
+        GameObject o = make(name, null, false);
+        T boss = o.AddComponent<T>();
+        typeof(T).GetField("mm").SetValue(boss, mm);
+        typeof(T).GetField("self").SetValue(boss, o);
+        typeof(T).GetField("die_anim").SetValue(boss, boss_die(name + "_die"));
+        foreach (string part in new[] { "boss_left", "boss_mid", "boss_right" })
+        {
+            GameObject p = thing(part, 12, 1, 0.6f, o, true);
+            p.AddComponent<boss_part_script>();
+            typeof(T).GetField(part).SetValue(boss, p);
+        }
+        return boss;
     }
 
     static GameObject block(string name, int layer, GameObject line, Main_Manager mm)

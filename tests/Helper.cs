@@ -47,6 +47,12 @@ public abstract class Scene_test : IDisposable
         return Engine.objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
     }
 
+    /// <summary>The newest active one, such as the last line spawned.</summary>
+    protected static T newest<T>() where T : Component
+    {
+        return Engine.objects.Select(o => o.GetComponent<T>()).LastOrDefault(c => c != null && c.gameObject.activeInHierarchy);
+    }
+
     protected static bool shown(string name)
     {
         return Engine.objects.Any(o => o.activeInHierarchy && o.name == name);
@@ -67,7 +73,7 @@ public abstract class Scene_test : IDisposable
     protected static void start_game(bool close_tutorial = true)
     {
         cmd("click logo", "click play", "wait 2");
-        if (close_tutorial) cmd("click tutorial_ok");
+        if (close_tutorial && shown("tutorial")) cmd("click tutorial_ok");
     }
 
     /// <summary>Feeds the stage table the events of its entries 1 to last, as the running stages would.</summary>
