@@ -281,7 +281,7 @@ public static class Scenes
             boss_balls_good_script good = o.AddComponent<boss_balls_good_script>();
             good.mm = mm;
             good.self = o;
-            good.bps = boss as boss_2_prefab_script;
+            good.bps = boss;
         }
         return o;
     }

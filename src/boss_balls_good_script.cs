@@ -2,14 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// Ball the player can knock back. Only a knocked-back ball that reaches layer 12 damages the boss
-/// in bps, which is a boss_2_prefab_script.
+/// in bps, boss 2 or boss 3, through its get_damaged.
 /// </summary>
 public class boss_balls_good_script : MonoBehaviour
 {
     public Main_Manager mm;
     public GameObject self;
     public bool knocked_back;
-    public boss_2_prefab_script bps;
+    public MonoBehaviour bps;
     private int direction;
     public float speeddelta = 15f;
     private float y_accel = 2f;
@@ -84,7 +84,7 @@ public class boss_balls_good_script : MonoBehaviour
         }
         if ((collision.gameObject.layer == 12) && this.knocked_back)
         {
-            this.bps.get_damaged();
+            this.bps.SendMessage("get_damaged");
             // Hidden right after the hit, so one ball damages the boss only once.
             this.self.SetActive(false);
         }
