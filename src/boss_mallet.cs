@@ -80,7 +80,11 @@ public class boss_mallet : MonoBehaviour
                 this.shoot = false;
                 this.y_accel = 7f;
             }
-            if (this.shoot_up_down_flag)
+            if (!this.shoot)
+            {
+                base.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 0f);
+            }
+            else if (this.shoot_up_down_flag)
             {
                 base.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, this.y_accel);
             }

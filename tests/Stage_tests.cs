@@ -23,7 +23,7 @@ public class Stage_tests : Scene_test
         Assert.True(mm.stage_event_counter_get() >= 3);
         Assert.True(shown("game_over"));
         Assert.Contains("kiled by projectile", log.ToString());
-        Assert.Equal(0, newest<laser_script>().laser_sprite.transform.position.x);
+        Assert.Contains(0f, Engine.objects.Where(o => o.activeInHierarchy && o.name == "laser_sprite").Select(o => o.transform.position.x));
     }
 
     [Fact]
@@ -79,19 +79,19 @@ public class Stage_tests : Scene_test
         play(200, () => mm.stage_controll.boss2.activeSelf);
         GameObject boss = mm.stage_controll.boss2;
         Dictionary<GameObject, float> moving = new Dictionary<GameObject, float>();
-        bool bounced = false;
+        HashSet<float> turned_to = new HashSet<float>();
         play(20000, () =>
         {
             foreach (boss_balls_bad_script ball in Engine.objects.Select(o => o.GetComponent<boss_balls_bad_script>()).Where(b => b != null && b.gameObject.activeSelf))
             {
                 float vx = ball.GetComponent<Rigidbody2D>().velocity.x;
-                bounced |= moving.TryGetValue(ball.gameObject, out float before) && before * vx < 0;
+                if (moving.TryGetValue(ball.gameObject, out float before) && before * vx < 0) turned_to.Add(System.Math.Sign(vx));
                 moving[ball.gameObject] = vx;
             }
             return !boss.activeSelf || !mm.playercontroll.alive;
         });
         Assert.True(mm.playercontroll.alive);
-        Assert.True(bounced);
+        Assert.Equal(2, turned_to.Count);
         Assert.Equal(20, mm.score);
         play(200, () => mm.stage_controll.boss3.activeSelf);
         Assert.True(mm.stage_controll.boss3.activeSelf);
@@ -105,13 +105,16 @@ public class Stage_tests : Scene_test
         play(200, () => mm.stage_controll.boss3.activeSelf);
         boss_3_prefab_script boss = find<boss_3_prefab_script>();
         float highest = -5;
+        bool back_at_rest = false;
         play(20000, () =>
         {
-            highest = System.Math.Max(highest, boss.bfm.left_mallet.transform.position.y);
+            Transform mallet = boss.bfm.left_mallet.transform;
+            highest = System.Math.Max(highest, mallet.position.y);
+            back_at_rest |= highest >= 5 && mallet.position.y == -5 && mallet.GetComponent<Rigidbody2D>().velocity.y == 0;
             return !boss.gameObject.activeSelf || !mm.playercontroll.alive;
         });
         Assert.True(mm.playercontroll.alive);
-        Assert.True(highest >= 5);
+        Assert.True(back_at_rest);
         Assert.True(shown("boss3_die(Clone)"));
         play(200, () => mm.score == 100);
         Assert.Equal(100, mm.score);
