@@ -111,6 +111,7 @@ public class Game_tests : Scene_test
         mm.savemanager.set_death_counter(4);
         play(1000, () => shown("game_over"), false);
         Assert.True(mm.show_video_ad);
+        Assert.Equal(0, mm.savemanager.get_death_counter());
         first = mm;
         cmd("click replay", "wait 1");
         Assert.Contains("HandleInterstitialClosed", log.ToString());
@@ -140,6 +141,7 @@ public class Game_tests : Scene_test
         cmd("hold Escape 1");
         Assert.False(shown("sorry"));
         Assert.True(shown("game_over"));
+        Assert.False(shown("pause_menu"));
     }
 
     [Fact]
@@ -166,12 +168,13 @@ public class Game_tests : Scene_test
     public void the_swapper_mirrors_each_passing_door()
     {
         start_game();
-        cmd("hold Alpha3 1", "wait 70");
+        cmd("hold Alpha3 1");
+        lines_constructor line = null;
+        play(600, () => (line = newest<lines_constructor>()) != null && line.floor_door.transform.position.x != 0 && line.floor_door.transform.position.y < -1);
         Assert.True(mm.stage_controll.line_swapper.activeSelf);
-        lines_constructor line = newest<lines_constructor>();
-        Vector3 door = line.floor_door.transform.position;
+        float door = line.floor_door.transform.position.x;
         play(200, () => line.floor_door.transform.position.y > 0.3f);
-        Assert.Equal(door.x == 0 ? 0 : -door.x, line.floor_door.transform.position.x);
+        Assert.Equal(-door, line.floor_door.transform.position.x);
         Assert.Equal("swap_platform", played);
     }
 
@@ -183,7 +186,7 @@ public class Game_tests : Scene_test
         GameObject star = Engine.objects.Last(o => o.name.StartsWith("star") && o.activeSelf);
         Assert.Equal(-5, star.transform.position.y);
         Assert.InRange(star.transform.position.x, -2.8125f, 2.8125f);
-        cmd("wait 60");
+        play(61, () => false);
         Assert.False(star.activeSelf);
     }
 

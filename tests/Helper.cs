@@ -134,7 +134,7 @@ public abstract class Scene_test : IDisposable
             for (float t = 0; t <= 0.3f; t += 0.05f)
             {
                 Vector3 p = o.transform.position;
-                if (Math.Abs(p.x + body.velocity.x * t - px) * 2 < box.size.x + 1.3f && Math.Abs(p.y + body.velocity.y * t - me.y) * 2 < box.size.y + 1.3f) return true;
+                if (Math.Abs(p.x + body.velocity.x * t - px) * 2 < box.size.x + 1 && Math.Abs(p.y + body.velocity.y * t - me.y) * 2 < box.size.y + 1) return true;
             }
         }
         return false;
