@@ -196,6 +196,7 @@ public class stage_controll_manager : MonoBehaviour
                     stop_all();
                     launch_flag = stage_Struct[current_stage].stage_to_start;
                     active_flag = true;
+                    current_stage++;
                     timer = 0;
 
 

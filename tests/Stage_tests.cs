@@ -134,5 +134,8 @@ public class Stage_tests : Scene_test
         Assert.False(mm.stage_controll.line_spawner.activeSelf);
         cmd("wait 61");
         Assert.True(mm.stage_controll.line_spawner.activeSelf);
+        play(1000, () => shown("game_over"), false);
+        cmd("click resurrect", "wait 70");
+        Assert.True(mm.stage_controll.line_spawner.activeSelf);
     }
 }
