@@ -16,10 +16,10 @@ public abstract class Scene_test : IDisposable
 {
     protected readonly StringWriter log = new StringWriter();
     readonly TextWriter console = Console.Out;
+    readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
     protected Scene_test()
     {
-        string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
         Directory.SetCurrentDirectory(folder);
         Engine.reset();
@@ -35,6 +35,8 @@ public abstract class Scene_test : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        Directory.SetCurrentDirectory(Path.GetTempPath());
+        Directory.Delete(folder, true);
     }
 
     protected static void cmd(params string[] lines)
