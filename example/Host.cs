@@ -55,8 +55,7 @@ public static class Host
             case "click":
                 GameObject target = Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == words[1] && o.GetComponent<Button>() != null);
                 if (target == null) return "no active button " + words[1] + "\n";
-                foreach (Action click in target.GetComponent<Button>().onClick) click();
-                Engine.frame();
+                Engine.frame(() => target.GetComponent<Button>().onClick.ForEach(click => click()));
                 break;
             default:
                 return help;

@@ -117,6 +117,12 @@ public class Game_tests : Scene_test
         Assert.Contains("HandleInterstitialClosed", log.ToString());
         Assert.NotSame(first, mm);
         Assert.Equal(1, Time.timeScale);
+        cmd("hold Alpha1 1", "wait 400");
+        Assert.True(shown("game_over"));
+        int deaths = log.ToString().Split("kiled by projectile").Length;
+        cmd("click replay", "wait 150");
+        Assert.Equal(deaths, log.ToString().Split("kiled by projectile").Length);
+        Assert.True(shown("line(Clone)"));
     }
 
     [Fact]
