@@ -108,8 +108,9 @@ public static class Scenes
         swapper.visual = make("swapper", sc.line_swapper);
         sprite(swapper.visual, 3, 0.05f);
         // 0 lines, 1 swap, 2 boss 1, 3 lasers, 4 up/down, 6 boss 2, 7 boss 3, 9 end of the round.
-        // Entry 0 only names the first stage; entry i counts the events of the stage entry i - 1 started.
-        sc.stage_Struct = new[] { stage(0, 0, 0), stage(8, 1, 1), stage(6, 2, 1), stage(1, 3, 2), stage(6, 4, 2), stage(6, 6, 2), stage(1, 7, 2), stage(1, 9, 2), stage(1, 0, 2) };
+        // Entry 0 only names the first stage; entry i counts the events of the stage entry i - 1 started
+        // and holds the pause before that stage starts: 2 s lets the last line of a stage pass the spawner.
+        sc.stage_Struct = new[] { stage(0, 0, 0), stage(8, 1, 1), stage(6, 2, 2), stage(1, 3, 2), stage(6, 4, 2), stage(6, 6, 2), stage(1, 7, 2), stage(1, 9, 2), stage(1, 0, 2) };
 
         boss_prefab_script boss1 = boss<boss_prefab_script>("boss1", mm);
         sc.boss1 = boss1.self;

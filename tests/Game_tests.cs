@@ -185,6 +185,24 @@ public class Game_tests : Scene_test
     }
 
     [Fact]
+    public void the_swap_stage_after_the_lines_deals_one_line_at_a_time_and_its_six_events_lead_to_boss_1()
+    {
+        start_game();
+        stage_controll_manager sc = mm.stage_controll;
+        play(3000, () => sc.line_swapper.activeSelf);
+        float gap = float.MaxValue;
+        play(3000, () =>
+        {
+            float[] doors = Engine.objects.Where(o => o.activeInHierarchy && o.GetComponent<lines_constructor>() != null)
+                .Select(o => o.GetComponent<lines_constructor>().floor_door.transform.position.y).OrderBy(door => door).ToArray();
+            for (int i = 1; i < doors.Length; i++) gap = System.Math.Min(gap, doors[i] - doors[i - 1]);
+            return sc.boss1.activeSelf;
+        });
+        Assert.True(sc.boss1.activeSelf && mm.playercontroll.alive);
+        Assert.True(gap > 1, "doors " + gap + " apart");
+    }
+
+    [Fact]
     public void stars_show_one_at_a_time_and_hide_themselves()
     {
         start_game();

@@ -34,7 +34,7 @@ public class Rule_tests : Scene_test
         mm.stage_event_counter_add();
         sc.check_stage_change();
         Assert.Equal(0, mm.stage_event_counter_get());
-        play(55, () => false);
+        play(115, () => false);
         Assert.False(sc.line_swapper.activeSelf);
         play(10, () => false);
         Assert.True(sc.line_swapper.activeSelf);
