@@ -113,7 +113,7 @@ public class Main_Manager : MonoBehaviour {
     public void add_round_number()
     {
         number_of_rounds++;
-        max_speed = get_speed_multiplier();
+        max_speed = max_speed * get_speed_multiplier();
         speed_text.text = speed_text.text + "+";
         speed_panel.SetActive(true);
 

@@ -21,7 +21,7 @@ public class Projectile_Manager : MonoBehaviour
     void Start()
     {
         lines = mm.get_lines();
-        startypos =  -Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height)).y - Screen.height/8;
+        startypos =  -Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height)).y - (Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height/8)).y - Camera.main.ScreenToWorldPoint(new Vector3(0, 0)).y);
         
 
     }
@@ -38,7 +38,7 @@ public class Projectile_Manager : MonoBehaviour
                 projectile_shell.SetActive(true);
                 projectile_fired = false;
                 projectile_timer = 0;
-                int lineSSSS = Random.Range(0, 2);
+                int lineSSSS = Random.Range(0, 3);
                 if(lineSSSS == mm.get_last_door_num())
                 {
                     if (mm.get_last_door_num() == 2)

@@ -32,6 +32,7 @@ public class boss_3_prefab_script : MonoBehaviour
     public void get_damaged()
     {
         this.get_hitted = true;
+        this.blink_phase = 0;
         this.boss_left.GetComponent<SpriteRenderer>().color = Color.red;
         this.boss_mid.GetComponent<SpriteRenderer>().color = Color.red;
         this.boss_right.GetComponent<SpriteRenderer>().color = Color.red;

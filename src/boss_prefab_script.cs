@@ -22,6 +22,7 @@ public class boss_prefab_script : MonoBehaviour {
     public void get_damaged()
     {
         get_hitted = true;
+        blink_phase = 0;
         boss_left.GetComponent<SpriteRenderer>().color = Color.red;
         boss_mid.GetComponent<SpriteRenderer>().color = Color.red;
         boss_right.GetComponent<SpriteRenderer>().color = Color.red;

@@ -15,7 +15,7 @@ public class laser_script : MonoBehaviour {
     void Start () {
         timer = 0;
         ypos = -Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height / 2, 0)).y;
-        xpos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width , 0, 0)).y;
+        xpos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width , 0, 0)).x;
     }
 
     public void enable_collider()

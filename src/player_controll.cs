@@ -16,6 +16,7 @@ public class player_controll : MonoBehaviour
     bool sound_flag = true;
     
     bool upper_lower_flag = true;
+    bool key_held;
     
     void Start()
     {
@@ -137,7 +138,7 @@ public class player_controll : MonoBehaviour
         // ОБРАБОТКА НАЖАТИЙ
         if (Input.GetKey(KeyCode.A))
         {
-            play_sound_once();
+            key_held = true;
             current_cell = 0;
             updatePosition();
             if(sound_flag)
@@ -145,22 +146,25 @@ public class player_controll : MonoBehaviour
                 animator.SetTrigger("move_left");
 
             }
+            play_sound_once();
             
         }
         else if (Input.GetKey(KeyCode.D))
         {
+            key_held = true;
             current_cell = 2;
             updatePosition();
-            play_sound_once();
             if(sound_flag)
             {
                 animator.SetTrigger("move_right");
 
             }
+            play_sound_once();
             
         }
-        else if (Input.GetKeyUp(KeyCode.A) || Input.GetKeyUp(KeyCode.D))
+        else if (key_held)
         {
+            key_held = false;
             current_cell = 1;
             updatePosition();
             sound_flag = true;
@@ -272,6 +276,18 @@ public class player_controll : MonoBehaviour
                         {
                             Debug.Log("GPG Post leaderboards result = " + success);
                         });
+            main_manager.Score_gameover_text.text = main_manager.score.ToString();
+            main_manager.sm.play_player_dead();
+            main_manager.savemanager.set_death_counter(main_manager.savemanager.get_death_counter() + 1);
+            Debug.Log("Death counter = " + main_manager.savemanager.get_death_counter());
+            if (main_manager.savemanager.get_death_counter() > 4)
+            {
+                main_manager.show_video_ad = true;
+                main_manager.savemanager.set_death_counter(0);
+                Debug.Log("SHOW SOME ADS DAMMIT!!!");
+
+            }
+            Time.timeScale = 0;
         }
         else if (collision.gameObject.layer == 11) // выстрел платформы
         {
@@ -291,6 +307,15 @@ public class player_controll : MonoBehaviour
 
             main_manager.Score_gameover_text.text = main_manager.score.ToString();
             Debug.Log("kiled by projectile");
+            main_manager.savemanager.set_death_counter(main_manager.savemanager.get_death_counter() + 1);
+            Debug.Log("Death counter = " + main_manager.savemanager.get_death_counter());
+            if (main_manager.savemanager.get_death_counter() > 4)
+            {
+                main_manager.show_video_ad = true;
+                main_manager.savemanager.set_death_counter(0);
+                Debug.Log("SHOW SOME ADS DAMMIT!!!");
+
+            }
             Time.timeScale = 0;
         }
 

@@ -43,7 +43,7 @@ public class stage_controll_manager : MonoBehaviour
 
             mm.stage_event_reset();
 
-            Debug.Log("stage " + stage_Struct[current_stage].stage_to_start + " started");
+            Debug.Log("stage " + launch_flag + " started");
             Debug.Log("current stage = " + current_stage);
 
         }
@@ -202,7 +202,7 @@ public class stage_controll_manager : MonoBehaviour
 
                     mm.stage_event_reset();
 
-                    Debug.Log("stage " + stage_Struct[current_stage].stage_to_start + " started");
+                    Debug.Log("stage " + launch_flag + " started");
                     Debug.Log("current stage = " + current_stage);
                 }
             }

@@ -63,6 +63,11 @@ public class Game_tests : Scene_test
         Assert.Equal(1.875f, x);
         cmd("touch 1000 3");
         Assert.Equal(0, x);
+        Input.held.Add(KeyCode.A);
+        cmd("wait 1", "hold Escape 1");
+        Input.held.Clear();
+        cmd("wait 1", "click back_to_game", "wait 1");
+        Assert.Equal(0, x);
     }
 
     [Fact]

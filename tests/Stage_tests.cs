@@ -23,6 +23,7 @@ public class Stage_tests : Scene_test
         Assert.True(mm.stage_event_counter_get() >= 3);
         Assert.True(shown("game_over"));
         Assert.Contains("kiled by projectile", log.ToString());
+        Assert.Equal(1, mm.savemanager.get_death_counter());
         Assert.Contains(0f, Engine.objects.Where(o => o.activeInHierarchy && o.name == "laser_sprite").Select(o => o.transform.position.x));
     }
 
@@ -134,6 +135,12 @@ public class Stage_tests : Scene_test
         Assert.False(mm.stage_controll.line_spawner.activeSelf);
         cmd("wait 61");
         Assert.True(mm.stage_controll.line_spawner.activeSelf);
+        float line_speed = newest<lines_constructor>().line_speed;
+        mm.score_add(1);
+        mm.score_add(1);
+        mm.score_add(1);
+        mm.call_another_line();
+        Assert.Equal(line_speed + 1.5f, newest<lines_constructor>().line_speed);
         play(1000, () => shown("game_over"), false);
         cmd("click resurrect", "wait 70");
         Assert.True(mm.stage_controll.line_spawner.activeSelf);
