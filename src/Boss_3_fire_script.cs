@@ -160,11 +160,11 @@ public class Boss_3_fire_script : MonoBehaviour
                     if ((this.timer >= this.timer_set[1]) && !this.fired[1])
                     {
                         this.fired[1] = true;
-                        GameObject obj3 = UnityEngine.Object.Instantiate<GameObject>(this.projectile_bad);
-                        obj3.SetActive(true);
+                        GameObject ball = Instantiate(this.projectile_bad);
+                        ball.SetActive(true);
                         // Balls use firelines[1] and firelines[4], which every pattern sets to the
                         // middle lane. Direction 1 gives them no sideways speed.
-                        obj3.GetComponent<boss_balls_bad_script>().spawnme(this.firelines[1], 1);
+                        ball.GetComponent<boss_balls_bad_script>().spawnme(this.firelines[1], 1);
                         this.firecount++;
                     }
                     if ((this.timer >= this.timer_set[2]) && !this.fired[2])
@@ -182,9 +182,9 @@ public class Boss_3_fire_script : MonoBehaviour
                     if ((this.timer >= this.timer_set[4]) && !this.fired[4])
                     {
                         this.fired[4] = true;
-                        GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(this.projectile_good);
-                        obj2.SetActive(true);
-                        obj2.GetComponent<boss_balls_good_script>().spawnme(this.firelines[4], 1);
+                        GameObject ball = Instantiate(this.projectile_good);
+                        ball.SetActive(true);
+                        ball.GetComponent<boss_balls_good_script>().spawnme(this.firelines[4], 1);
                         this.firecount++;
                     }
                     if ((this.timer >= this.timer_set[5]) && !this.fired[5])
@@ -208,17 +208,17 @@ public class Boss_3_fire_script : MonoBehaviour
             else
             {
                 this.rest_timer = 0f;
-                // The int overload excludes the upper bound, so num is 0, 1 or 2.
-                int num = UnityEngine.Random.Range(0, 3);
-                if (num == 0)
+                // The int overload excludes the upper bound, so random_attack is 0, 1 or 2.
+                int random_attack = UnityEngine.Random.Range(0, 3);
+                if (random_attack == 0)
                 {
                     this.init_fire_trinity_fork();
                 }
-                else if (num == 1)
+                else if (random_attack == 1)
                 {
                     this.init_fire_trinity_left_to_right();
                 }
-                else if (num == 2)
+                else if (random_attack == 2)
                 {
                     this.init_fire_trinity_right_to_left();
                 }

@@ -41,13 +41,12 @@ public class boss_2_prefab_script : MonoBehaviour
         {
             this.mm.sm.play_boss_dead();
             this.mm.sm.play_ambient_level();
-            GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(this.die_anim);
-            SpriteRenderer component = obj2.GetComponent<SpriteRenderer>();
-            component.size *= new Vector2(this.mm.get_mnogitel(), this.mm.get_mnogitel());
+            GameObject deadanim = Instantiate(this.die_anim);
+            deadanim.GetComponent<SpriteRenderer>().size *= new Vector2(this.mm.get_mnogitel(), this.mm.get_mnogitel());
             // Uses the same height the parts were placed at in Start, so the animation lines up
             // with the middle part.
-            obj2.transform.position = new Vector2(this.mm.get_lines()[1], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
-            obj2.SetActive(true);
+            deadanim.transform.position = new Vector2(this.mm.get_lines()[1], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
+            deadanim.SetActive(true);
             this.self.SetActive(false);
             this.mm.stage_event_counter_add();
             this.mm.stage_controll.check_stage_change();
@@ -75,29 +74,17 @@ public class boss_2_prefab_script : MonoBehaviour
         float mnogitel = this.mm.get_mnogitel();
         this.startypos = this.mm.get_boss_y_pos();
         this.bfm.activate();
-        SpriteRenderer component = this.boss_left.GetComponent<SpriteRenderer>();
-        component.size *= new Vector2(mnogitel, mnogitel);
-        SpriteRenderer renderer2 = this.boss_mid.GetComponent<SpriteRenderer>();
-        renderer2.size *= new Vector2(mnogitel, mnogitel);
-        SpriteRenderer renderer3 = this.boss_right.GetComponent<SpriteRenderer>();
-        renderer3.size *= new Vector2(mnogitel, mnogitel);
-        BoxCollider2D collider = this.boss_left.GetComponent<BoxCollider2D>();
-        collider.size *= new Vector2(mnogitel, mnogitel);
-        BoxCollider2D collider2 = this.boss_mid.GetComponent<BoxCollider2D>();
-        collider2.size *= new Vector2(mnogitel, mnogitel);
-        BoxCollider2D collider3 = this.boss_right.GetComponent<BoxCollider2D>();
-        collider3.size *= new Vector2(mnogitel, mnogitel);
-        Rigidbody2D rigidbody = this.boss_left.GetComponent<Rigidbody2D>();
+        this.boss_left.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_mid.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_right.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_left.GetComponent<BoxCollider2D>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_mid.GetComponent<BoxCollider2D>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_right.GetComponent<BoxCollider2D>().size *= new Vector2(mnogitel, mnogitel);
         // The y adds half the middle sprite's height after scaling, so the sizes must be
         // multiplied before this point.
-        Vector2 vector = new Vector2(this.mm.get_lines()[0], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
-        rigidbody.position = vector;
-        Rigidbody2D rigidbody2 = this.boss_mid.GetComponent<Rigidbody2D>();
-        vector = new Vector2(this.mm.get_lines()[1], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
-        rigidbody2.position = vector;
-        Rigidbody2D rigidbody3 = this.boss_right.GetComponent<Rigidbody2D>();
-        vector = new Vector2(this.mm.get_lines()[2], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
-        rigidbody3.position = vector;
+        this.boss_left.GetComponent<Rigidbody2D>().position = new Vector2(this.mm.get_lines()[0], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
+        this.boss_mid.GetComponent<Rigidbody2D>().position = new Vector2(this.mm.get_lines()[1], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
+        this.boss_right.GetComponent<Rigidbody2D>().position = new Vector2(this.mm.get_lines()[2], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
     }
 
     /// <summary>

@@ -39,17 +39,15 @@ public class boss_3_prefab_script : MonoBehaviour
         this.boss_life -= this.damage;
         if (this.boss_life <= 0)
         {
-            GameObject obj2 = UnityEngine.Object.Instantiate<GameObject>(this.die_anim);
-            SpriteRenderer component = obj2.GetComponent<SpriteRenderer>();
-            component.size *= new Vector2(this.mm.get_mnogitel(), this.mm.get_mnogitel());
+            GameObject deadanim = Instantiate(this.die_anim);
+            deadanim.GetComponent<SpriteRenderer>().size *= new Vector2(this.mm.get_mnogitel(), this.mm.get_mnogitel());
             // Matches the height the parts were placed at in Start.
-            obj2.transform.position = new Vector2(this.mm.get_lines()[1], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
-            obj2.SetActive(true);
+            deadanim.transform.position = new Vector2(this.mm.get_lines()[1], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
+            deadanim.SetActive(true);
             this.self.SetActive(false);
             this.mm.stage_event_counter_add();
             this.mm.stage_controll.check_stage_change();
-            SpriteRenderer renderer2 = this.die_anim.GetComponent<SpriteRenderer>();
-            renderer2.size *= new Vector2(this.mm.get_mnogitel(), this.mm.get_mnogitel());
+            this.die_anim.GetComponent<SpriteRenderer>().size *= new Vector2(this.mm.get_mnogitel(), this.mm.get_mnogitel());
             this.die_anim.transform.position = new Vector2(this.mm.get_lines()[1], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
             this.die_anim.SetActive(true);
         }
@@ -71,28 +69,16 @@ public class boss_3_prefab_script : MonoBehaviour
         this.startypos = this.mm.get_boss_y_pos();
         // Places the mallets on the outer lanes before the boss parts are scaled.
         this.bfm.activate();
-        SpriteRenderer component = this.boss_left.GetComponent<SpriteRenderer>();
-        component.size *= new Vector2(mnogitel, mnogitel);
-        SpriteRenderer renderer2 = this.boss_mid.GetComponent<SpriteRenderer>();
-        renderer2.size *= new Vector2(mnogitel, mnogitel);
-        SpriteRenderer renderer3 = this.boss_right.GetComponent<SpriteRenderer>();
-        renderer3.size *= new Vector2(mnogitel, mnogitel);
-        BoxCollider2D collider = this.boss_left.GetComponent<BoxCollider2D>();
-        collider.size *= new Vector2(mnogitel, mnogitel);
-        BoxCollider2D collider2 = this.boss_mid.GetComponent<BoxCollider2D>();
-        collider2.size *= new Vector2(mnogitel, mnogitel);
-        BoxCollider2D collider3 = this.boss_right.GetComponent<BoxCollider2D>();
-        collider3.size *= new Vector2(mnogitel, mnogitel);
-        Rigidbody2D rigidbody = this.boss_left.GetComponent<Rigidbody2D>();
+        this.boss_left.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_mid.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_right.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_left.GetComponent<BoxCollider2D>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_mid.GetComponent<BoxCollider2D>().size *= new Vector2(mnogitel, mnogitel);
+        this.boss_right.GetComponent<BoxCollider2D>().size *= new Vector2(mnogitel, mnogitel);
         // The y adds half the scaled middle sprite's height, so the sizes must be scaled first.
-        Vector2 vector = new Vector2(this.mm.get_lines()[0], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
-        rigidbody.position = vector;
-        Rigidbody2D rigidbody2 = this.boss_mid.GetComponent<Rigidbody2D>();
-        vector = new Vector2(this.mm.get_lines()[1], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
-        rigidbody2.position = vector;
-        Rigidbody2D rigidbody3 = this.boss_right.GetComponent<Rigidbody2D>();
-        vector = new Vector2(this.mm.get_lines()[2], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
-        rigidbody3.position = vector;
+        this.boss_left.GetComponent<Rigidbody2D>().position = new Vector2(this.mm.get_lines()[0], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
+        this.boss_mid.GetComponent<Rigidbody2D>().position = new Vector2(this.mm.get_lines()[1], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
+        this.boss_right.GetComponent<Rigidbody2D>().position = new Vector2(this.mm.get_lines()[2], this.startypos + (this.boss_mid.GetComponent<SpriteRenderer>().size.y / 2f));
     }
 
     /// <summary>

@@ -15,8 +15,7 @@ public class boss_balls_bad_script : MonoBehaviour
     private void Start()
     {
         float mnogitel = this.mm.get_mnogitel();
-        SpriteRenderer component = base.GetComponent<SpriteRenderer>();
-        component.size *= new Vector2(mnogitel, mnogitel);
+        base.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
     }
 
     public void spawnme(float line, int direct)
@@ -27,23 +26,23 @@ public class boss_balls_bad_script : MonoBehaviour
 
     private void Update()
     {
-        float num = 0f;
+        float x_speed = 0f;
         // y_accel grows by speeddelta per second: starting at 2, it reaches 17 after one second.
         // The same value drives x and y, so a sideways ball moves at 45 degrees.
         this.y_accel += Time.deltaTime * this.speeddelta;
         if (this.direction == 0)
         {
-            num = this.y_accel;
+            x_speed = this.y_accel;
         }
         else if (this.direction == 1)
         {
-            num = 0f;
+            x_speed = 0f;
         }
         else
         {
-            num = -this.y_accel;
+            x_speed = -this.y_accel;
         }
-        base.GetComponent<Rigidbody2D>().velocity = new Vector2(num, this.y_accel);
+        base.GetComponent<Rigidbody2D>().velocity = new Vector2(x_speed, this.y_accel);
         if ((base.transform.position.y >= this.mm.get_upper_bounds()) || (base.transform.position.y <= this.mm.get_lower_bounds()))
         {
             this.self.SetActive(false);

@@ -17,8 +17,7 @@ public class boss_balls_good_script : MonoBehaviour
     private void Start()
     {
         float mnogitel = this.mm.get_mnogitel();
-        SpriteRenderer component = base.GetComponent<SpriteRenderer>();
-        component.size *= new Vector2(mnogitel, mnogitel);
+        base.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
     }
 
     public void spawnme(float line, int direct)
@@ -30,23 +29,23 @@ public class boss_balls_good_script : MonoBehaviour
 
     private void Update()
     {
-        float num = 0f;
+        float x_speed = 0f;
         this.y_accel += Time.deltaTime * this.speeddelta;
         if (!this.knocked_back)
         {
             if (this.direction == 0)
             {
-                num = this.y_accel;
+                x_speed = this.y_accel;
             }
             else if (this.direction == 1)
             {
-                num = 0f;
+                x_speed = 0f;
             }
             else
             {
-                num = -this.y_accel;
+                x_speed = -this.y_accel;
             }
-            base.GetComponent<Rigidbody2D>().velocity = new Vector2(num, this.y_accel);
+            base.GetComponent<Rigidbody2D>().velocity = new Vector2(x_speed, this.y_accel);
         }
         else
         {

@@ -139,55 +139,55 @@ public class boss_fire_Manager : MonoBehaviour {
                     if (timer >= timer_set[0] && fired[0] == false)
                     {
                         fired[0] = true;
-                        GameObject k = GameObject.Instantiate(bad_platform) as GameObject;
+                        GameObject platform = GameObject.Instantiate(bad_platform);
                         mm.sm.play_boss_shoot();
-                        k.SetActive(true);
-                        k.GetComponent<boss_platform_bad_script>().spawnme(firelines[0]);
+                        platform.SetActive(true);
+                        platform.GetComponent<boss_platform_bad_script>().spawnme(firelines[0]);
                         firecount += 1;
                     }
                     if (timer >= timer_set[1] && fired[1] == false)
                     {
                         mm.sm.play_boss_shoot();
                         fired[1] = true;
-                        GameObject k = GameObject.Instantiate(bad_platform) as GameObject;
-                        k.SetActive(true);
-                        k.GetComponent<boss_platform_bad_script>().spawnme(firelines[1]);
+                        GameObject platform = GameObject.Instantiate(bad_platform);
+                        platform.SetActive(true);
+                        platform.GetComponent<boss_platform_bad_script>().spawnme(firelines[1]);
                         firecount += 1;
                     }
                     if (timer >= timer_set[2] && fired[2] == false)
                     {
                         mm.sm.play_boss_shoot();
                         fired[2] = true;
-                        GameObject k = GameObject.Instantiate(bad_platform) as GameObject;
-                        k.SetActive(true);
-                        k.GetComponent<boss_platform_bad_script>().spawnme(firelines[2]);
+                        GameObject platform = GameObject.Instantiate(bad_platform);
+                        platform.SetActive(true);
+                        platform.GetComponent<boss_platform_bad_script>().spawnme(firelines[2]);
                         firecount += 1;
                     }
                     if (timer >= timer_set[3] && fired[3] == false)
                     {
                         mm.sm.play_boss_shoot();
                         fired[3] = true;
-                        GameObject k = GameObject.Instantiate(bad_platform) as GameObject;
-                        k.SetActive(true);
-                        k.GetComponent<boss_platform_bad_script>().spawnme(firelines[3]);
+                        GameObject platform = GameObject.Instantiate(bad_platform);
+                        platform.SetActive(true);
+                        platform.GetComponent<boss_platform_bad_script>().spawnme(firelines[3]);
                         firecount += 1;
                     }
                     if (timer >= timer_set[4] && fired[4] == false)
                     {
                         mm.sm.play_boss_shoot();
                         fired[4] = true;
-                        GameObject k = GameObject.Instantiate(bad_platform) as GameObject;
-                        k.SetActive(true);
-                        k.GetComponent<boss_platform_bad_script>().spawnme(firelines[4]);
+                        GameObject platform = GameObject.Instantiate(bad_platform);
+                        platform.SetActive(true);
+                        platform.GetComponent<boss_platform_bad_script>().spawnme(firelines[4]);
                         firecount += 1;
                     }
                     if (timer >= timer_set[5] && fired[5] == false)
                     {
                         mm.sm.play_boss_shoot();
                         fired[5] = true;
-                        GameObject k = GameObject.Instantiate(good_platform) as GameObject;
-                        k.SetActive(true);
-                        k.GetComponent<boss_platform_good_script>().spawnme(firelines[5]);
+                        GameObject platform = GameObject.Instantiate(good_platform);
+                        platform.SetActive(true);
+                        platform.GetComponent<boss_platform_good_script>().spawnme(firelines[5]);
                         firecount += 1;
                     }
                 }

@@ -23,8 +23,7 @@ public class boss_mallet : MonoBehaviour
     private void Start()
     {
         float mnogitel = this.mm.get_mnogitel();
-        SpriteRenderer component = base.GetComponent<SpriteRenderer>();
-        component.size *= new Vector2(mnogitel, mnogitel);
+        base.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
     }
 
     /// <summary>
@@ -34,12 +33,11 @@ public class boss_mallet : MonoBehaviour
     public void spawnme(float line)
     {
         base.GetComponent<Rigidbody2D>().transform.position = new Vector2(line, this.mm.get_boss_y_pos());
-        this.chains = UnityEngine.Object.Instantiate<GameObject>(this.mallet_chain);
-        SpriteRenderer component = this.chains.GetComponent<SpriteRenderer>();
-        component.size *= new Vector2(this.mm.get_mnogitel(), this.mm.get_mnogitel());
-        SpriteRenderer renderer2 = this.chains.GetComponent<SpriteRenderer>();
+        this.chains = Instantiate(this.mallet_chain);
+        SpriteRenderer chain_sprite = this.chains.GetComponent<SpriteRenderer>();
+        chain_sprite.size *= new Vector2(this.mm.get_mnogitel(), this.mm.get_mnogitel());
         // After the uniform scaling, the chain is stretched to ten times its scaled height.
-        renderer2.size = new Vector2(renderer2.size.x, renderer2.size.y * 10f);
+        chain_sprite.size = new Vector2(chain_sprite.size.x, chain_sprite.size.y * 10f);
         this.chains.transform.position = new Vector2(line, this.mm.get_boss_y_pos() - this.chains.GetComponent<SpriteRenderer>().size.y);
         this.y_upper_border = this.mm.get_y_mallet_coord();
         this.y_lower_border = this.mm.get_boss_y_pos();
