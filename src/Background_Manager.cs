@@ -62,21 +62,21 @@ public class Background_Manager : MonoBehaviour
                 int i = Random.Range(0, 3);
                 if (i == 0)
                 {
-                    GameObject durb = Instantiate(star1);
-                    durb.SetActive(true);
-                    durb.transform.position = new Vector2(Random.Range(x_l_border, x_r_border), mm.get_boss_y_pos());
+                    GameObject star = Instantiate(star1);
+                    star.SetActive(true);
+                    star.transform.position = new Vector2(Random.Range(x_l_border, x_r_border), mm.get_boss_y_pos());
                 }
                 else if (i == 1)
                 {
-                    GameObject durb = Instantiate(star2);
-                    durb.SetActive(true);
-                    durb.transform.position = new Vector2(Random.Range(x_l_border, x_r_border), mm.get_boss_y_pos());
+                    GameObject star = Instantiate(star2);
+                    star.SetActive(true);
+                    star.transform.position = new Vector2(Random.Range(x_l_border, x_r_border), mm.get_boss_y_pos());
                 }
                 else if (i == 2)
                 {
-                    GameObject durb = Instantiate(star3);
-                    durb.SetActive(true);
-                    durb.transform.position = new Vector2(Random.Range(x_l_border, x_r_border), mm.get_boss_y_pos());
+                    GameObject star = Instantiate(star3);
+                    star.SetActive(true);
+                    star.transform.position = new Vector2(Random.Range(x_l_border, x_r_border), mm.get_boss_y_pos());
                 }
             }
         }

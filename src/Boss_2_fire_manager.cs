@@ -174,55 +174,55 @@ public class Boss_2_fire_manager : MonoBehaviour
                     if (timer >= timer_set[0] && fired[0] != true)
                     {
                         fired[0] = true;
-                        GameObject durb = Instantiate(bad_platform);
+                        GameObject ball = Instantiate(bad_platform);
                         mm.sm.play_boss_shoot();
-                        durb.SetActive(true);
-                        durb.GetComponent<boss_balls_bad_script>().spawnme(firelines[0], direction[0]);
+                        ball.SetActive(true);
+                        ball.GetComponent<boss_balls_bad_script>().spawnme(firelines[0], direction[0]);
                         firecount++;
                     }
                     if (timer >= timer_set[1] && fired[1] != true)
                     {
                         mm.sm.play_boss_shoot();
                         fired[1] = true;
-                        GameObject durb = Instantiate(bad_platform);
-                        durb.SetActive(true);
-                        durb.GetComponent<boss_balls_bad_script>().spawnme(firelines[1], direction[1]);
+                        GameObject ball = Instantiate(bad_platform);
+                        ball.SetActive(true);
+                        ball.GetComponent<boss_balls_bad_script>().spawnme(firelines[1], direction[1]);
                         firecount++;
                     }
                     if (timer >= timer_set[2] && fired[2] != true)
                     {
                         mm.sm.play_boss_shoot();
                         fired[2] = true;
-                        GameObject durb = Instantiate(bad_platform);
-                        durb.SetActive(true);
-                        durb.GetComponent<boss_balls_bad_script>().spawnme(firelines[2], direction[2]);
+                        GameObject ball = Instantiate(bad_platform);
+                        ball.SetActive(true);
+                        ball.GetComponent<boss_balls_bad_script>().spawnme(firelines[2], direction[2]);
                         firecount++;
                     }
                     if (timer >= timer_set[3] && fired[3] != true)
                     {
                         mm.sm.play_boss_shoot();
                         fired[3] = true;
-                        GameObject durb = Instantiate(bad_platform);
-                        durb.SetActive(true);
-                        durb.GetComponent<boss_balls_bad_script>().spawnme(firelines[3], direction[3]);
+                        GameObject ball = Instantiate(bad_platform);
+                        ball.SetActive(true);
+                        ball.GetComponent<boss_balls_bad_script>().spawnme(firelines[3], direction[3]);
                         firecount++;
                     }
                     if (timer >= timer_set[4] && fired[4] != true)
                     {
                         mm.sm.play_boss_shoot();
                         fired[4] = true;
-                        GameObject durb = Instantiate(bad_platform);
-                        durb.SetActive(true);
-                        durb.GetComponent<boss_balls_bad_script>().spawnme(firelines[4], direction[4]);
+                        GameObject ball = Instantiate(bad_platform);
+                        ball.SetActive(true);
+                        ball.GetComponent<boss_balls_bad_script>().spawnme(firelines[4], direction[4]);
                         firecount++;
                     }
                     if (timer >= timer_set[5] && fired[5] != true)
                     {
                         mm.sm.play_boss_shoot();
                         fired[5] = true;
-                        GameObject durb = Instantiate(good_platform);
-                        durb.SetActive(true);
-                        durb.GetComponent<boss_balls_good_script>().spawnme(firelines[5], direction[5]);
+                        GameObject ball = Instantiate(good_platform);
+                        ball.SetActive(true);
+                        ball.GetComponent<boss_balls_good_script>().spawnme(firelines[5], direction[5]);
                         firecount++;
                     }
                 }

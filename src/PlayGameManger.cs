@@ -13,8 +13,8 @@ public class PlayGameManger : MonoBehaviour
         {
             Instance = this;
             isLogedIn = false;
-            PlayGamesClientConfiguration confion = new PlayGamesClientConfiguration.Builder().Build();
-        PlayGamesPlatform.InitializeInstance(confion);
+            PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().Build();
+        PlayGamesPlatform.InitializeInstance(config);
         PlayGamesPlatform.DebugLogEnabled = true;
         PlayGamesPlatform.Activate();
         SignIn();

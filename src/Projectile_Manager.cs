@@ -38,24 +38,24 @@ public class Projectile_Manager : MonoBehaviour
                 projectile_shell.SetActive(true);
                 projectile_fired = false;
                 projectile_timer = 0;
-                int lineSSSS = Random.Range(0, 3);
-                if(lineSSSS == mm.get_last_door_num())
+                int line_num = Random.Range(0, 3);
+                if(line_num == mm.get_last_door_num())
                 {
                     if (mm.get_last_door_num() == 2)
                     {
-                        lineSSSS = 1;
+                        line_num = 1;
                     }
                     else if(mm.get_last_door_num() == 0)
                     {
-                        lineSSSS = 1;
+                        line_num = 1;
                     }
                     else
                     {
-                        lineSSSS = 0;
+                        line_num = 0;
                     }
                 }
-                Debug.Log("last_door = " + mm.get_last_door_num() + "   current door = " + lineSSSS);
-                projectile_shell.GetComponent<projectile_script>().spawnme(mm.get_lines()[lineSSSS], startypos);
+                Debug.Log("last_door = " + mm.get_last_door_num() + "   current door = " + line_num);
+                projectile_shell.GetComponent<projectile_script>().spawnme(mm.get_lines()[line_num], startypos);
                 if(projectile_timer_max > projectile_timer_min)
                 {
                     

@@ -8,8 +8,8 @@ public class boss_platform_bad_script : MonoBehaviour {
     public float speeddelta = 8.0f;
 	// Use this for initialization
 	void Start () {
-        float mnog = mm.get_mnogitel();
-        GetComponent<SpriteRenderer>().size *= new Vector2(mnog, mnog);
+        float mnogitel = mm.get_mnogitel();
+        GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
     }
 
     public void spawnme(float line)

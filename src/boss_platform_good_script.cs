@@ -11,8 +11,8 @@ public class boss_platform_good_script : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        float mnoginel = mm.get_mnogitel();
-        GetComponent<SpriteRenderer>().size *= new Vector2(mnoginel, mnoginel);
+        float mnogitel = mm.get_mnogitel();
+        GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
     }
 
     public void spawnme(float line)

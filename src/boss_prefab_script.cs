@@ -57,15 +57,15 @@ public class boss_prefab_script : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         def_color = boss_left.GetComponent<SpriteRenderer>().color;
-        float mnoginel = mm.get_mnogitel();
+        float mnogitel = mm.get_mnogitel();
         startypos = mm.get_boss_y_pos();
         bfm.activate();
-        boss_left.GetComponent<SpriteRenderer>().size *= new Vector2(mnoginel, mnoginel);
-        boss_mid.GetComponent<SpriteRenderer>().size *= new Vector2(mnoginel, mnoginel);
-        boss_right.GetComponent<SpriteRenderer>().size *= new Vector2(mnoginel, mnoginel);
-        boss_left.GetComponent<BoxCollider2D>().size *= new Vector2(mnoginel, mnoginel);
-        boss_mid.GetComponent<BoxCollider2D>().size *= new Vector2(mnoginel, mnoginel);
-        boss_right.GetComponent<BoxCollider2D>().size *= new Vector2(mnoginel, mnoginel);
+        boss_left.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        boss_mid.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        boss_right.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        boss_left.GetComponent<BoxCollider2D>().size *= new Vector2(mnogitel, mnogitel);
+        boss_mid.GetComponent<BoxCollider2D>().size *= new Vector2(mnogitel, mnogitel);
+        boss_right.GetComponent<BoxCollider2D>().size *= new Vector2(mnogitel, mnogitel);
         boss_left.GetComponent<Rigidbody2D>().position = new Vector2(mm.get_lines()[0], startypos + boss_mid.GetComponent<SpriteRenderer>().size.y / 2);
         boss_mid.GetComponent<Rigidbody2D>().position = new Vector2(mm.get_lines()[1], startypos + boss_mid.GetComponent<SpriteRenderer>().size.y / 2);
         boss_right.GetComponent<Rigidbody2D>().position = new Vector2(mm.get_lines()[2], startypos + boss_mid.GetComponent<SpriteRenderer>().size.y / 2);

@@ -24,11 +24,11 @@ public class lines_constructor : MonoBehaviour {
     void Start () {
         marker.SetActive(true);
         line = new float[3];
-        float mnoginel =mm.get_mnogitel();
+        float mnogitel =mm.get_mnogitel();
         startypos = mm.get_start_y_pos();
-        floor_tile[0].GetComponent<SpriteRenderer>().size *= new Vector2(mnoginel, mnoginel);
-        floor_tile[1].GetComponent<SpriteRenderer>().size *= new Vector2(mnoginel, mnoginel);
-        floor_door.GetComponent<SpriteRenderer>().size *= new Vector2(mnoginel, mnoginel);
+        floor_tile[0].GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        floor_tile[1].GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
+        floor_door.GetComponent<SpriteRenderer>().size *= new Vector2(mnogitel, mnogitel);
         line = mm.get_lines();
         mm.door_spawned(prev_doornum);
 
@@ -98,7 +98,7 @@ public class lines_constructor : MonoBehaviour {
         false_one = Random.Range(0, 3);
         door_pos = false_one;
 
-        int X = 0;
+        int inactive_pos = 0;
         for (int i = 0; i <= 2; i++)
         {
             if (false_one == i)
@@ -107,8 +107,8 @@ public class lines_constructor : MonoBehaviour {
             }
             else
             {
-                floor_tile[X].transform.position = new Vector2(line[i], startypos);
-                X++;
+                floor_tile[inactive_pos].transform.position = new Vector2(line[i], startypos);
+                inactive_pos++;
             }
 
 

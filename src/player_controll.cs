@@ -67,13 +67,13 @@ public class player_controll : MonoBehaviour
         rightWall.transform.position = new Vector2(downRight.x, downRight.y);
 
         float walldelta = downRight.x - downLeft.x;
-        float deltadelta = walldelta / 3;
-        float halfdeltadelta = deltadelta / 2;
+        float lane_width = walldelta / 3;
+        float half_lane_width = lane_width / 2;
 
 
-        cell[0] = downLeft.x + deltadelta - halfdeltadelta;
-        cell[1] = downLeft.x + deltadelta * 2 - halfdeltadelta;
-        cell[2] = downLeft.x + deltadelta * 3 - halfdeltadelta;
+        cell[0] = downLeft.x + lane_width - half_lane_width;
+        cell[1] = downLeft.x + lane_width * 2 - half_lane_width;
+        cell[2] = downLeft.x + lane_width * 3 - half_lane_width;
 
 
     }

@@ -315,8 +315,8 @@ public class up_down_manager : MonoBehaviour
                         
                         GameObject warninglaser = GameObject.Instantiate(warning_horizontal);
                         warninglaser.SetActive(true);
-                        int rrr = Random.Range(0, 2);
-                        if (rrr == 0)
+                        int row = Random.Range(0, 2);
+                        if (row == 0)
                         {
                             warninglaser.GetComponent<warning_script_horizontal>().fire_me(mm.get_y_lower());
                             warninglaser.GetComponent<warning_script_horizontal>().fix_size(mm.get_cell_size());
