@@ -38,7 +38,7 @@ public class boss_mallet : MonoBehaviour
         chain_sprite.size *= new Vector2(this.mm.get_mnogitel(), this.mm.get_mnogitel());
         // After the uniform scaling, the chain is stretched to ten times its scaled height.
         chain_sprite.size = new Vector2(chain_sprite.size.x, chain_sprite.size.y * 10f);
-        this.chains.transform.position = new Vector2(line, this.mm.get_boss_y_pos() - this.chains.GetComponent<SpriteRenderer>().size.y);
+        this.chains.transform.position = new Vector2(line, this.mm.get_boss_y_pos() - chain_sprite.size.y);
         this.y_upper_border = this.mm.get_y_mallet_coord();
         this.y_lower_border = this.mm.get_boss_y_pos();
     }
